@@ -1,0 +1,50 @@
+using System.Linq;
+using System.Windows.Controls;
+
+namespace TCA7313_GUI
+{
+  public static class Extensions
+  {
+    public static RadioButton SelectedRadioButton(this GroupBox g)
+    {
+      // Assumes the group box content is a Grid; any other layout throws an invalid cast.
+      var grid = (Grid)g.Content;
+      var children = grid.Children;
+      // Value is read without a null check, so a radio button with an indeterminate check state
+      // throws here. Returns null when no button in the grid is checked.
+      return children.OfType<RadioButton>().Where(rb => rb.IsChecked.Value).FirstOrDefault();
+    }
+
+    public static ComboBox parentCombo(this RadioButton g)
+    {
+      if (g != null)
+      {
+        var grid = (Grid)g.Parent;
+        var children = grid.Children;
+        // Pairs a radio button with the combo box named after its group name plus "combo", found
+        // in the same grid.
+        return children.OfType<ComboBox>().Where(cb => cb.Name == g.GroupName + "combo").FirstOrDefault();
+      }
+      else
+        return null;
+    }
+
+    public static byte toByte(this TCA6507.Registers e)
+    {
+      var r = (byte)e;
+      return r;
+    }
+    public static byte toByte(this TCA7313.Registers e)
+    {
+      var r = (byte)e;
+      return r;
+    }
+    public static byte Auto_Increment(this TCA6507.Registers e)
+    {
+      // Sets bit 0x10 on the register address; for example SELECT0 (0x00) becomes 0x10 and INIT
+      // (0x0A) becomes 0x1A.
+      var r = (byte)((byte)e | 0x10);
+      return r;
+    }
+  }
+}
