@@ -1057,7 +1057,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.BANK0_1_RISE.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.FADE_ON.toByte(),
                             (byte)(slider_values[0] | (slider_values[5] << 4)));
                         }
 
@@ -1109,7 +1109,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.BANK0_1_HOLD.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.FULLY_ON.toByte(),
                             (byte)(slider_values[1] | (slider_values[6] << 4)));
                         }
 
@@ -1159,7 +1159,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the bytes to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.BANK0_1_FALL.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.FADE_OFF.toByte(),
                             (byte)(slider_values[2] | (slider_values[7] << 4)));
                         }
 
@@ -1203,7 +1203,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the bytes to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.BANK0_1_ON.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.OFF1.toByte(),
                             (byte)(slider_values[3] | (slider_values[8] << 4)));
                         }
 
@@ -1240,7 +1240,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the bytes to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.BANK0_1_OFF.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.OFF2.toByte(),
                             (byte)(slider_values[4] | (slider_values[9] << 4)));
                         }
 
@@ -1266,7 +1266,7 @@ namespace TCA7313_GUI
                             }
 
                             //Write new byte to the bytes to the TCA6507.
-                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.DELAY.toByte(),
+                            write_UART(TCA6507.I2C_ADDRESS, TCA6507.Registers.MAX_INT.toByte(),
                             (byte)(slider_values[10] | (slider_values[11] << 4)));
                         }
 
