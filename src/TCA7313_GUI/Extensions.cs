@@ -7,11 +7,11 @@ namespace TCA7313_GUI
   {
     public static RadioButton SelectedRadioButton(this GroupBox g)
     {
-      // Assumes the group box content is a Grid; any other layout throws an invalid cast.
-      var grid = (Grid)g.Content;
+      // The group box content is a panel (a Grid or StackPanel); only its Children are used.
+      var grid = (Panel)g.Content;
       var children = grid.Children;
       // Value is read without a null check, so a radio button with an indeterminate check state
-      // throws here. Returns null when no button in the grid is checked.
+      // throws here. Returns null when no button in the panel is checked.
       return children.OfType<RadioButton>().Where(rb => rb.IsChecked.Value).FirstOrDefault();
     }
 
@@ -19,10 +19,10 @@ namespace TCA7313_GUI
     {
       if (g != null)
       {
-        var grid = (Grid)g.Parent;
+        var grid = (Panel)g.Parent;
         var children = grid.Children;
         // Pairs a radio button with the combo box named after its group name plus "combo", found
-        // in the same grid.
+        // in the same panel.
         return children.OfType<ComboBox>().Where(cb => cb.Name == g.GroupName + "combo").FirstOrDefault();
       }
       else
