@@ -190,6 +190,7 @@ namespace TCA7313_GUI
         private void click_exit(object sender, RoutedEventArgs e)
         {
             launchpad.Close();
+            this.Close();
         }
 
         /// <summary>
