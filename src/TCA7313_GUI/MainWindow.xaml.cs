@@ -363,7 +363,7 @@ namespace TCA7313_GUI
             else if (input[0] == 0xFD)
             {
                 success.Visibility = Visibility.Visible;
-                textBlock15.Visibility = Visibility.Visible;
+                textBlock20.Visibility = Visibility.Visible;
 
             }
 
@@ -371,7 +371,7 @@ namespace TCA7313_GUI
             else if (input[0] == 0xFC)
             {
                 success.Visibility = Visibility.Visible;
-                textBlock20.Visibility = Visibility.Visible;
+                textBlock15.Visibility = Visibility.Visible;
 
             }
 
