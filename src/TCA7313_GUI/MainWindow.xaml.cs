@@ -201,6 +201,12 @@ namespace TCA7313_GUI
             //For tracking the combobox that was selected
             ComboBox cb = sender as ComboBox;
 
+            //The list was reloaded without the chosen port, so nothing is selected.
+            if (com_port_Combo.SelectedItem == null) return;
+
+            //Close the port in use before another is named
+            launchpad.Close();
+
             //Specify information for Launchpad COM port
             launchpad.PortName = com_port_Combo.SelectedItem.ToString();
             launchpad.StopBits = StopBits.One;
@@ -216,7 +222,7 @@ namespace TCA7313_GUI
             }
 
             //If connection fails display error message.
-            catch (System.IO.IOException i)
+            catch (Exception i) when (i is System.IO.IOException || i is UnauthorizedAccessException)
             {
                 MessageBox.Show("Com port fail please un-plug and plug LaunchPad back in " + i.Message);
                 // The handler is detached while the selection is cleared, so resetting the combo
@@ -238,6 +244,8 @@ namespace TCA7313_GUI
             }
 
 
+            //Detach first so that choosing a port again does not attach a second handler
+            launchpad.DataReceived -= launchpad_DataReceived;
             //When new data received call the launchpad_DataReceived function
             launchpad.DataReceived += new SerialDataReceivedEventHandler(launchpad_DataReceived);
 
@@ -422,7 +430,7 @@ namespace TCA7313_GUI
                 return;
             }
 
-            if (ret == 8)
+            if ((ret & 0x08) != 0)
             {
                 MessageBox.Show("Please Select a COM Port");
                 return;
@@ -437,6 +445,12 @@ namespace TCA7313_GUI
             if (ret == 5)
             {
                 MessageBox.Show("Invalid I2C address and Register address");
+                return;
+            }
+
+            if (ret == 6)
+            {
+                MessageBox.Show("Invalid I2C address and data byte.");
                 return;
             }
 
@@ -479,9 +493,13 @@ namespace TCA7313_GUI
                 //If byte count specified in textbox field
                 if (textBox2.Text != "")
                 {
-                    // The byte count becomes the count field of the read header. For example, 4
-                    // gives header 4 * 4 + 3 = 19.
-                    numBytes = Convert.ToByte(textBox2.Text);
+                    // The byte count becomes the count field of the read header, which holds up to 63.
+                    // For example, 4 gives header 4 * 4 + 3 = 19.
+                    if (!byte.TryParse(textBox2.Text, out numBytes) || numBytes > 63)
+                    {
+                        MessageBox.Show("Invalid byte count. Please use a number up to 63");
+                        return;
+                    }
                 }
 
                 //Or default 1 byte
@@ -500,7 +518,7 @@ namespace TCA7313_GUI
                 return;
             }
 
-            if (ret == 8)
+            if ((ret & 0x08) != 0)
             {
                 MessageBox.Show("Please Select a COM Port");
                 return;
@@ -512,6 +530,11 @@ namespace TCA7313_GUI
                 return;
             }
 
+            if ((ret & 0x04) != 0)
+            {
+                MessageBox.Show("Invalid I2C address");
+                return;
+            }
 
         }
 
@@ -585,7 +608,7 @@ namespace TCA7313_GUI
                     {
                         data_bytes[i] = Convert.ToByte(sub, 16);
                     }
-                    catch (Exception ex) when (ex is OverflowException || ex is ArgumentOutOfRangeException)
+                    catch (Exception ex) when (ex is OverflowException || ex is ArgumentOutOfRangeException || ex is FormatException)
                     {
                         ret_value |= 0x02;
                     }
@@ -646,8 +669,8 @@ namespace TCA7313_GUI
             //Or take last letter just typed out
             else
             {
-                // Assumes the caret is after at least one character; carat 0 would make the Remove
-                // index -1.
+                // Setting box.Text puts the caret at 0, so a paste still too long loses its last letter.
+                if (carat == 0) carat = text.Length;
                 text = text.Remove(carat - 1, 1);
                 box.Text = text;
 
@@ -1867,9 +1890,8 @@ namespace TCA7313_GUI
             // the state of every port, not only the one just changed.
             byte[] command = new byte[] { 0x0D, (byte)(TCA6507.I2C_ADDRESS >> 1),
                 Extensions.Auto_Increment(TCA6507.Registers.SELECT0), Port_Status0, Port_Status1, Port_Status2 };
-            // This write does not check launchpad.IsOpen. Callers reach it only from PXchanged and
-            // output_bank, and PXchanged tests the port first.
-            launchpad.Write(command, 0, 6);
+            // output_bank calls this without testing the port, so it is tested here.
+            if (launchpad.IsOpen) launchpad.Write(command, 0, 6);
 
         }
 
@@ -2840,13 +2862,13 @@ namespace TCA7313_GUI
                     portBank[i] = 0x00;
                 }
 
-                // Previous slider values are reset together with the select bytes, so the next
-                // plot change is measured from 0.
-                prev_slider1 = 0;
-                prev_slider2 = 0;
-                prev_slider3 = 0;
-                prev_slider4 = 0;
-                prev_slider8 = 0;
+                // Previous slider values match the sliders, which the bank reload above set to 4,
+                // so the next plot change is measured from 4.
+                prev_slider1 = 4;
+                prev_slider2 = 4;
+                prev_slider3 = 4;
+                prev_slider4 = 4;
+                prev_slider8 = 4;
                 Port_Status0 = 0x00;
                 Port_Status1 = 0x00;
                 Port_Status2 = 0x00;
