@@ -1662,7 +1662,7 @@ namespace TCA7313_GUI
             string check_s = "";
 
             //Watch out for cloned UX types looking for parents, and for a port with no mode yet.
-            if (Extensions.parentCombo(rb) != null && Extensions.parentCombo(rb).SelectedItem != null)
+            if (Extensions.parentCombo(rb)?.SelectedItem != null)
             {
                 //Mode currently selected for this GPIO
                 check_s = Extensions.parentCombo(rb).SelectedItem.ToString();
