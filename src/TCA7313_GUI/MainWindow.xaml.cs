@@ -424,7 +424,7 @@ namespace TCA7313_GUI
             if (ret == 0)
             {
                 // Bit 0 is forced clear so write_UART builds a write frame.
-                write_UART((byte)(I2C_addy & 0xFE), (byte)reg_address, data_bytes, data_Count);
+                write_UART((byte)(I2C_addy & 0xFE), reg_address, data_bytes, data_Count);
                 textBox11.Text = "0";
                 textBlock20.Visibility = Visibility.Hidden;
                 return;
@@ -512,7 +512,7 @@ namespace TCA7313_GUI
 
                 // Bit 0 set selects the read frame. The dummy array is never read, because
                 // write_UART sends no data for a read.
-                write_UART((byte)(I2C_addy | 0x01), (byte)reg_address, dummy, numBytes);
+                write_UART((byte)(I2C_addy | 0x01), reg_address, dummy, numBytes);
                 textBox11.Text = "1";
                 textBlock15.Visibility = Visibility.Hidden;
                 return;
@@ -1922,7 +1922,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt0 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt0 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt0.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt0.toByte(),
                                                         TCA7313RegisterValues.OutputInt0);
                             break;
                         }
@@ -1931,7 +1931,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt0 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt0 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt0.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt0.toByte(),
                             TCA7313RegisterValues.OutputInt0);
                             break;
                         }
@@ -1940,7 +1940,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt1 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt1 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt1.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt1.toByte(),
                                                         TCA7313RegisterValues.OutputInt1);
                             break;
                         }
@@ -1949,7 +1949,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt1 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt1 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt1.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt1.toByte(),
                             TCA7313RegisterValues.OutputInt1);
                             break;
                         }
@@ -1958,7 +1958,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt2 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt2 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt2.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt2.toByte(),
                                                         TCA7313RegisterValues.OutputInt2);
                             break;
                         }
@@ -1967,7 +1967,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt2 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt2 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt2.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt2.toByte(),
                             TCA7313RegisterValues.OutputInt2);
                             break;
                         }
@@ -1976,7 +1976,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt3 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt3 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt3.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt3.toByte(),
                                                         TCA7313RegisterValues.OutputInt3);
                             break;
                         }
@@ -1985,7 +1985,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt3 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt3 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt3.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt3.toByte(),
                             TCA7313RegisterValues.OutputInt3);
                             break;
                         }
@@ -1994,7 +1994,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt4 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt4 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt4.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt4.toByte(),
                                                         TCA7313RegisterValues.OutputInt4);
                             break;
                         }
@@ -2003,7 +2003,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt4 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt4 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt4.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt4.toByte(),
                             TCA7313RegisterValues.OutputInt4);
                             break;
                         }
@@ -2012,7 +2012,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt5 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt5 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt5.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt5.toByte(),
                                                         TCA7313RegisterValues.OutputInt5);
                             break;
                         }
@@ -2021,7 +2021,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt5 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt5 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt5.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt5.toByte(),
                             TCA7313RegisterValues.OutputInt5);
                             break;
                         }
@@ -2030,7 +2030,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt6 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt6 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt6.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt6.toByte(),
                                                         TCA7313RegisterValues.OutputInt6);
                             break;
                         }
@@ -2039,7 +2039,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt6 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt6 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt6.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt6.toByte(),
                             TCA7313RegisterValues.OutputInt6);
                             break;
                         }
@@ -2048,7 +2048,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt7 = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.OutputInt7 & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt7.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt7.toByte(),
                                                         TCA7313RegisterValues.OutputInt7);
                             break;
                         }
@@ -2057,7 +2057,7 @@ namespace TCA7313_GUI
                         {
                             TCA7313RegisterValues.OutputInt7 = (byte)((slider.Value * 16) +
                                                                (TCA7313RegisterValues.OutputInt7 & 0x0F));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.OutputInt7.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.OutputInt7.toByte(),
                             TCA7313RegisterValues.OutputInt7);
                             break;
                         }
@@ -2068,7 +2068,7 @@ namespace TCA7313_GUI
                             // its value.
                             TCA7313RegisterValues.MasterInt = (byte)(slider.Value +
                                                                (TCA7313RegisterValues.MasterInt & 0xF0));
-                            write_UART(TCA7313Address, (byte)TCA7313.Registers.MasterInt.toByte(),
+                            write_UART(TCA7313Address, TCA7313.Registers.MasterInt.toByte(),
                             TCA7313RegisterValues.MasterInt);
                             break;
                         }
