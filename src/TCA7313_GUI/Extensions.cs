@@ -8,22 +8,20 @@ namespace TCA7313_GUI
     public static RadioButton SelectedRadioButton(this GroupBox g)
     {
       // The group box content is a panel (a Grid or StackPanel); only its Children are used.
-      var grid = (Panel)g.Content;
-      var children = grid.Children;
+      var panel = (Panel)g.Content;
       // Value is read without a null check, so a radio button with an indeterminate check state
       // throws here. Returns null when no button in the panel is checked.
-      return children.OfType<RadioButton>().Where(rb => rb.IsChecked.Value).FirstOrDefault();
+      return panel.Children.OfType<RadioButton>().Where(rb => rb.IsChecked.Value).FirstOrDefault();
     }
 
     public static ComboBox parentCombo(this RadioButton g)
     {
       if (g != null)
       {
-        var grid = (Panel)g.Parent;
-        var children = grid.Children;
+        var panel = (Panel)g.Parent;
         // Pairs a radio button with the combo box named after its group name plus "combo", found
         // in the same panel.
-        return children.OfType<ComboBox>().Where(cb => cb.Name == g.GroupName + "combo").FirstOrDefault();
+        return panel.Children.OfType<ComboBox>().Where(cb => cb.Name == g.GroupName + "combo").FirstOrDefault();
       }
       else
         return null;
@@ -31,20 +29,17 @@ namespace TCA7313_GUI
 
     public static byte toByte(this TCA6507.Registers e)
     {
-      var r = (byte)e;
-      return r;
+      return (byte)e;
     }
     public static byte toByte(this TCA7313.Registers e)
     {
-      var r = (byte)e;
-      return r;
+      return (byte)e;
     }
     public static byte Auto_Increment(this TCA6507.Registers e)
     {
       // Sets bit 0x10 on the register address; for example SELECT0 (0x00) becomes 0x10 and INIT
       // (0x0A) becomes 0x1A.
-      var r = (byte)((byte)e | 0x10);
-      return r;
+      return (byte)((byte)e | 0x10);
     }
   }
 }

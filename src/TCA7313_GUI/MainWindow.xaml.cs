@@ -567,10 +567,9 @@ namespace TCA7313_GUI
                 case 2:
                     if (address_combo.SelectedIndex != (-1) && address_combo.Text.Length != 0)
                     {
-                        String s = address_combo.Text;
                         // Convert.ToByte with base 16 accepts an optional "0x" prefix, so the
                         // "0xNN" items from the combo parse directly.
-                        I2C_addy = Convert.ToByte(s, 16);
+                        I2C_addy = Convert.ToByte(address_combo.Text, 16);
                         I2C_addy &= 0xFE;
                     }
                     else
@@ -583,8 +582,7 @@ namespace TCA7313_GUI
             //Populate address fields
             if (reg_Byte.SelectedIndex != (-1) && reg_Byte.Text.Length != 0)
             {
-                String s = reg_Byte.Text;
-                reg_address = Convert.ToByte(s, 16);
+                reg_address = Convert.ToByte(reg_Byte.Text, 16);
             }
             else
             {
@@ -599,8 +597,7 @@ namespace TCA7313_GUI
             {
                 // Data is a comma separated list of hex bytes. For example, "0x12,0x34" gives
                 // data_bytes {0x12, 0x34} and data_Count 2.
-                string arr = data_Byte.Text;
-                string[] subs = arr.Split(',');
+                string[] subs = data_Byte.Text.Split(',');
                 byte i = 0;
                 foreach (var sub in subs)
                 {
@@ -2131,12 +2128,9 @@ namespace TCA7313_GUI
             //Track specific checkbox checked
             CheckBox checkbox = sender as CheckBox;
 
-            //Name of the checkbox
-            string p0p1 = checkbox.Name;
-
             // Name prefix decides the register family; names without "p0" or "p1" are the INT
             // checkboxes.
-            if (p0p1.Contains("p0"))
+            if (checkbox.Name.Contains("p0"))
             {
                 switch (checkbox.Name)
                 {
@@ -2367,7 +2361,7 @@ namespace TCA7313_GUI
                 }
             }
 
-            else if (p0p1.Contains("p1"))
+            else if (checkbox.Name.Contains("p1"))
             {
                 switch (checkbox.Name)
                 {
