@@ -1,14 +1,5 @@
-using Microsoft.Win32;
-using System;
-using System.Diagnostics;
-using System.IO.Ports;
-
 namespace TCA7313EVM
 {
-  using System;
-  using System.Windows;
-  
-  
   /// <summary>
   /// App
   /// </summary>

@@ -3,14 +3,10 @@
 //  and update the GUI or update the device with selections made in the GUI.
 
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using System.Windows.Threading;
 using System.IO.Ports;
-using System.Collections;
 
 namespace TCA7313_GUI
 {

@@ -1,10 +1,4 @@
 using System;
-using System.Windows;
-using System.Windows.Controls;
-using System.IO.Ports;
-using System.Timers;
-using Microsoft.Win32;
-using System.Windows.Interop;
 
 namespace TCA7313_GUI
 {
